@@ -57,8 +57,7 @@ public class PlaneScript : MonoBehaviour {
 	public void TakeHit(){
 		if(invincibleTime <=0){
 			health--;
-			// Health counts down past zero, so a respawn takes 21 hits.
-			if(health<0){
+			if(health<=0){
 				audio.PlayOneShot(explode);
 				health=20;
 				transform.position=startPos;
