@@ -178,7 +178,9 @@ namespace UnityEngine {
 		}
 		static void Call(Component c, string method) {
 			MethodInfo m = c.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic);
-			if (m != null) m.Invoke(c, null);
+			if (m != null) {
+				m.Invoke(c, null);
+			}
 		}
 	}
 }
