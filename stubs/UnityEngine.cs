@@ -35,8 +35,8 @@ namespace UnityEngine {
 	}
 
 	public struct Color {
-		public float r, g, b, a;
-		public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; a = 1; }
+		public float r, g, b;
+		public Color(float r, float g, float b) { this.r = r; this.g = g; this.b = b; }
 		public static Color white = new Color(1, 1, 1);
 	}
 
@@ -80,7 +80,7 @@ namespace UnityEngine {
 		public Transform parent;
 		Vector3 local;
 		Quaternion turn = Quaternion.Euler(0, 0, 0);
-		public Vector3 localScale = new Vector3(1, 1, 1);
+		public Vector3 localScale;
 		public Vector3 position {
 			get { return parent == null ? local : parent.position + parent.rotation * local; }
 			set { local = value; }
@@ -154,14 +154,13 @@ namespace UnityEngine {
 
 	public static class Input {
 		public static bool GetKey(string key) { return Engine.keys.Contains(key); }
-		// The project's input settings: Vertical on up/down, Vertical2 on w/s.
+		// Input settings: Vertical on up/down, Vertical2 on w/s.
 		public static float GetAxis(string axis) {
 			bool two = axis == "Vertical2";
 			return (GetKey(two ? "w" : "up") ? 1 : 0) - (GetKey(two ? "s" : "down") ? 1 : 0);
 		}
 	}
 
-	// The engine's loop: the live objects, and the keys held this tick.
 	public static class Engine {
 		public static List<GameObject> live = new List<GameObject>();
 		public static string[] keys;
