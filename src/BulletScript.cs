@@ -34,6 +34,7 @@ public class BulletScript : MonoBehaviour {
 		if(transform.position.y < -12){
 			transform.position+= Vector3.up*24;
 		}
+		prevPos= transform.position - transform.forward * speed;
 		
 		// Layer 8 bullets target layer 9, anything else targets layer 8.
 		int playerMask= 1 << 8;

@@ -26,6 +26,7 @@ public class PlaneTests {
 
 	[Fact]
 	public void FiringCadence() {
+		p[0].transform.position = new Vector3(14, 0, 0);
 		Step(1);
 		Step(11, "left");
 		Assert.Equal(13, Engine.live.Count);
