@@ -44,7 +44,7 @@ public class BulletScript : MonoBehaviour {
 		// Raycasting over the tick's travel lets a fast bullet hit planes it would otherwise step
 		// past.
 		Ray ray = new Ray(prevPos, transform.position - prevPos);
-		RaycastHit hit = default(RaycastHit);
+		RaycastHit hit;
 		float distance = Vector3.Distance(prevPos, transform.position);
 		if(Physics.Raycast(ray, out hit, distance,  playerMask)){
 			PlaneScript hitPlane= new PlaneScript();
