@@ -46,7 +46,7 @@ public class PlaneScript : MonoBehaviour {
 		renderer.material.SetColor("_Color",col);
 		gameObject.layer=layer;
 		
-		//reaember where I start
+		//remember where I start
 		startPos=transform.position;
 		startRot= transform.rotation;
 
